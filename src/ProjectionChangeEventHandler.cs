@@ -1,0 +1,1 @@
+public delegate void ProjectionChangeEventHandler(object sender, ProjectionChangeEventHandlerArgs args);
