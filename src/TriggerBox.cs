@@ -39,7 +39,7 @@ public class TriggerBox : MonoBehaviour
 		set
 		{
 			// Clear the previous position.
-			Cube cube = Level.GetCube(position3D);
+			TriggerBox cube = Level.GetCube(position3D);
 			if (cube == this)
 			{
 				Level.SetTriggerBoxPosition(position3D, null);

@@ -1,0 +1,6 @@
+/// <summary>
+/// The arguments of a projection change.
+/// </summary>
+public class ProjectionChangeEventHandlerArgs : System.EventArgs
+{
+}
