@@ -87,7 +87,8 @@ public static class Example
 		Input.Axes.Clear();
 		foreach (string pair in line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
 		{
-			Input.Axes[pair.Split('=')[0]] = float.Parse(pair.Split('=')[1], CultureInfo.InvariantCulture);
+			string[] axis = pair.Split('=');
+			Input.Axes[axis[0]] = float.Parse(axis[1], CultureInfo.InvariantCulture);
 		}
 
 		Scene.Frame();
@@ -96,7 +97,8 @@ public static class Example
 		{
 			float scale = item.transform.localScale.x;
 			seen.Add(scale == 1 ? item.name : item.name + " x" + scale.ToString(CultureInfo.InvariantCulture));
-			if (item.GetComponent<AudioSource>() != null && item.GetComponent<AudioSource>().isPlaying)
+			AudioSource audio = item.GetComponent<AudioSource>();
+			if (audio != null && audio.isPlaying)
 			{
 				seen.Add("(music)");
 			}
