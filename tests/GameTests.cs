@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs, through the scenes of the example; in one class, as their state is shared.
+/// The game's scripts, through the scenes of the example; in one class, as their state is shared.
 /// </summary>
 public class GameTests
 {
